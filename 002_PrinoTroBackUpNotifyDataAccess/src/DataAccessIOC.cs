@@ -1,4 +1,5 @@
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PrinoTro.BackUp.Notify.DataAccess.implement;
 
 namespace PrinoTro.BackUp.Notify.DataAccess

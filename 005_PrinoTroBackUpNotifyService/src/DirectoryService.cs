@@ -1,5 +1,5 @@
 using PrinoTro.BackUp.Notify.Service.Interfaces;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrinoTro.BackUp.Notify.DataAccess;
 using System.Collections.Generic;
 using PrinoTro.BackUp.Notify.Domain;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PrinoTro.BackUp.Notify.Service.Interfaces;
 using PrinoTro.BackUp.Notify.Domain;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrinoTro.BackUp.Notify.DataAccess;
 
 namespace PrinoTro.BackUp.Notify.Service
