@@ -58,8 +58,8 @@ namespace PrinoTro.BackUp.Notify.Presenter
         /// <param name="currentId"></param>
         /// <returns></returns>
         private bool Delete(string currentId) {
-            // The record is fetched again by ID before deleting; an unknown ID passes whatever the
-            // service returns for it straight to Delete.
+            // The record is fetched again by ID before deleting; an unknown ID passes null to
+            // Delete, which answers string.Empty, so the result is false.
             Domain.Directory directory= iDirectoryService.GetDirectoryById(currentId);
             if (string.IsNullOrEmpty(iDirectoryService.Delete(directory)))
                 return false;

@@ -38,7 +38,8 @@ namespace PrinoTro.BackUp.Notify.Service
 
         /// <summary>
         /// Mappings that name this folder are removed and saved first, then the folder itself. The
-        /// result is whatever DeleteDirectoryById returns.
+        /// result is whatever DeleteDirectoryById returns; a null folder deletes nothing and gives
+        /// string.Empty.
         /// </summary>
         public string Delete(Domain.Directory directory)
         {
@@ -48,7 +49,8 @@ namespace PrinoTro.BackUp.Notify.Service
                 List<DirectoryNotifyMapping> mappings = dnMapping.GetDNs();
                 if (mappings != null)
                 {
-                    for (int i = 0; i < mappings.Count; i++)
+                    // Walked from the end, since DeleteDN removes from this same list.
+                    for (int i = mappings.Count - 1; i >= 0; i--)
                     {
                         if (mappings[i].DirectoryId == directory.ID)
                         {
@@ -56,11 +58,11 @@ namespace PrinoTro.BackUp.Notify.Service
                         }
                     }
                 }
-            }
-            dnMapping.SaveToFile();
+                dnMapping.SaveToFile();
 
-            result = this.directory.DeleteDirectoryById(directory.ID);
-            this.directory.SaveToFile();
+                result = this.directory.DeleteDirectoryById(directory.ID);
+                this.directory.SaveToFile();
+            }
             return result;
         }
 
