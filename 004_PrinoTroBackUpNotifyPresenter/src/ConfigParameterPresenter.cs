@@ -167,15 +167,16 @@ namespace PrinoTro.BackUp.Notify.Presenter
                         foreach (Domain.Notify item in directory.Notifys)
                         {
                            if(!string.IsNullOrEmpty(item.Email))
-                                emailTo = emailTo + item.Email + ";";
+                                emailTo = emailTo + item.Email + ",";
                         }
                        if(string.IsNullOrEmpty(emailTo))
                        {
                            continue;
                        }
-                        // Removes the trailing ';', so "a@x;b@x;" becomes "a@x;b@x".
-                        if (emailTo.IndexOf(';') > 0)
-                            emailTo = emailTo.Substring(0, emailTo.LastIndexOf(';'));
+                        // Removes the trailing ',', so "a@x,b@x," becomes "a@x,b@x", the comma-separated
+                        // list that MailMessage takes.
+                        if (emailTo.IndexOf(',') > 0)
+                            emailTo = emailTo.Substring(0, emailTo.LastIndexOf(','));
                       //发送邮件
                         if (log == null || log.Count <= 0)
                         {
