@@ -173,8 +173,8 @@ namespace PrinoTro.BackUp.Notify.Presenter
                        {
                            continue;
                        }
-                        // Removes the trailing ',', so "a@x,b@x," becomes "a@x,b@x", the comma-separated
-                        // list that MailMessage takes.
+                        // Removes the trailing ',', so "a@x,b@x," becomes "a@x,b@x", the
+                        // comma-separated list that MailMessage takes.
                         if (emailTo.IndexOf(',') > 0)
                             emailTo = emailTo.Substring(0, emailTo.LastIndexOf(','));
                       //发送邮件
