@@ -15,16 +15,11 @@ namespace PrinoTro.BackUp.Notify.Tests
     [SetUpFixture]
     public class DataFiles
     {
-        public static string ConfigFile(string name)
-        {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigFile", name);
-        }
-
         [OneTimeSetUp]
         public void Reset()
         {
             foreach (string name in new[] { "Directory.xml", "Notifyer.xml", "DirectoryNotifyMaping.xml" })
-                File.WriteAllText(ConfigFile(name), "<DocumentValue />");
+                File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigFile", name), "<DocumentValue />");
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "Log.txt"), string.Empty);
         }
 
@@ -41,8 +36,7 @@ namespace PrinoTro.BackUp.Notify.Tests
 
     public class TestNotifyWinView : INotifyWinView
     {
-        public List<Domain.Notify> Bound;
-        public void DataBindGrid(List<Domain.Notify> notifies) { Bound = notifies; }
+        public void DataBindGrid(List<Domain.Notify> notifies) { }
         public Reflush reflush { get; set; }
         public NotifyAdd notifyAdd { get; set; }
         public NotifyDelete notifyDelete { get; set; }
@@ -51,8 +45,7 @@ namespace PrinoTro.BackUp.Notify.Tests
 
     public class TestDirectoryWinView : IDirectoryWinView
     {
-        public List<Domain.Directory> Bound;
-        public void DataBindDirectiry(List<Domain.Directory> directories) { Bound = directories; }
+        public void DataBindDirectiry(List<Domain.Directory> directories) { }
         public DirectiryAdd directoryAdd { get; set; }
         public DirectoryDelete directoryDelete { get; set; }
         public DirectoryUpdate directoryUpdate { get; set; }
