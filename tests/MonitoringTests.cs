@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using NUnit.Framework;
+using PrinoTro.BackUp.Notify.Common;
 using PrinoTro.BackUp.Notify.DataAccess.implement;
 
 namespace PrinoTro.BackUp.Notify.Tests
@@ -16,10 +18,13 @@ namespace PrinoTro.BackUp.Notify.Tests
             File.WriteAllBytes(path, new byte[mebibytes * 1024 * 1024]);
         }
 
-        private static List<string> ServerLines(Front front, string kind)
+        [DllImport("libc", SetLastError = true)]
+        private static extern int chmod(string path, uint mode);
+
+        private static List<string> ServerLines(Front front, string kind, string server = "SRV-WATCH")
         {
             List<string> log = front.Config.getLog() ?? new List<string>();
-            return log.Where(s => s.StartsWith("[SRV-WATCH]<") && s.Contains(kind)).ToList();
+            return log.Where(s => s.StartsWith("[" + server + "]<") && s.Contains(kind)).ToList();
         }
 
         [Test]
@@ -45,16 +50,44 @@ namespace PrinoTro.BackUp.Notify.Tests
                 Assert.That(DataFiles.WaitFor(() => ServerLines(front, "><Edit>").Any(s => s.EndsWith("new.txt"))), Is.True);
                 File.Delete(file);
                 Assert.That(DataFiles.WaitFor(() => ServerLines(front, "><Delete>").Any(s => s.EndsWith("new.txt"))), Is.True);
+                // Stopping measures the folder again, with the file added while it was watched.
+                WriteMiB(Path.Combine(folder, "c.bin"), 2);
+                Assert.That(DataFiles.WaitFor(() => ServerLines(front, "><Create>").Any(s => s.EndsWith("c.bin"))), Is.True);
 
                 front.Config.stopMonitoring();
                 Domain.Directory saved = new DirectoryRes().GetDirectiryById(directory.ID);
-                Assert.That(saved.RealSize, Is.EqualTo(5));
+                Assert.That(saved.RealSize, Is.EqualTo(7));
                 Assert.That(saved.LastChangeTime, Is.GreaterThan(DateTime.Now.AddMinutes(-5)));
 
                 int logged = ServerLines(front, ">").Count;
                 File.WriteAllText(Path.Combine(folder, "after.txt"), "z");
                 Thread.Sleep(1500);
                 Assert.That(ServerLines(front, ">").Count, Is.EqualTo(logged));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Test]
+        public void AFolderWithASubfolderThatDeniesAccessIsStillWatched()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid());
+            string locked = Path.Combine(folder, "locked");
+            System.IO.Directory.CreateDirectory(locked);
+            Assert.That(chmod(folder, Convert.ToUInt32("755", 8)), Is.EqualTo(0));
+            Assert.That(chmod(locked, 0), Is.EqualTo(0));
+            try
+            {
+                Front front = new Front();
+                Domain.Directory directory = front.AddDirectory("SRV-LOCKED", folder);
+                // The watcher is armed as nobody, to whom the subfolder denies access.
+                Nobody.Run(() => ThreadCommon.CreateThread(directory).Join());
+
+                File.WriteAllText(Path.Combine(folder, "new.txt"), "x");
+                Assert.That(DataFiles.WaitFor(() => ServerLines(front, "><Create>", "SRV-LOCKED").Any(s => s.EndsWith("new.txt"))), Is.True);
+                front.Config.stopMonitoring();
             }
             finally
             {

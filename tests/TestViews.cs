@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using NUnit.Framework;
 using PrinoTro.BackUp.Notify.Presenter;
@@ -31,6 +32,29 @@ namespace PrinoTro.BackUp.Notify.Tests
             for (int i = 0; i < 100 && !condition(); i++)
                 Thread.Sleep(100);
             return condition();
+        }
+    }
+
+    /// <summary>
+    /// Runs an action as the unprivileged user nobody, who may read root's files but not write
+    /// them, and may not open a folder with mode 000.
+    /// </summary>
+    public static class Nobody
+    {
+        [DllImport("libc", SetLastError = true)]
+        private static extern int seteuid(uint euid);
+
+        public static void Run(Action action)
+        {
+            Assert.That(seteuid(65534), Is.EqualTo(0));
+            try
+            {
+                action();
+            }
+            finally
+            {
+                seteuid(0);
+            }
         }
     }
 

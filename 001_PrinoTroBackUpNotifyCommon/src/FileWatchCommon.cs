@@ -43,15 +43,16 @@ namespace PrinoTro.BackUp.Notify.Common
                 {
                     realSize = FileCommon.SummaryFilesSize(info);
                     // Bytes become whole megabytes, truncated: 5,767,168 bytes gives 5 and
-                    // 1,048,575 gives 0. Convert.ToInt32 throws past Int32.MaxValue megabytes,
-                    // which the catch turns into false.
+                    // 1,048,575 gives 0. Convert.ToInt32 throws past Int32.MaxValue megabytes.
                     this.directory.RealSize = Convert.ToInt32(realSize / (1024 * 1024));
                     isSucess = true;
                 }
             }
             catch (Exception)
             {
-                isSucess = false;
+                // A folder that cannot be measured, such as one with a subfolder that denies
+                // access, keeps its last size and is still watched.
+                isSucess = info.Exists;
             }
             return isSucess;
         }
@@ -87,8 +88,8 @@ namespace PrinoTro.BackUp.Notify.Common
             {
                 // Line format is [server]<local time><Edit>full path.
                 LogCommon.Write("[" + directory.BackUpServer + "]<" + DateTime.Now.ToString() + ">" + "<Edit>" + e.FullPath);
-                // realSize is measured once in Exists, so every event reports the size from when
-                // monitoring started.
+                // realSize is measured when monitoring starts and again when it stops, not here:
+                // measuring reads the folders, which would raise Changed once more.
                 directory.RealSize = Convert.ToInt32(realSize / (1024 * 1024));
                 directory.LastChangeTime = DateTime.Now;
             }
@@ -118,7 +119,7 @@ namespace PrinoTro.BackUp.Notify.Common
         //开始监视目录
         public void Monitoring()
         {
-            // A missing or unreadable folder leaves the watcher unarmed, with no error raised.
+            // A missing folder leaves the watcher unarmed, with no error raised.
             if (Exists())
             {
                 fileSystemWatcher.Path = path;
@@ -146,6 +147,9 @@ namespace PrinoTro.BackUp.Notify.Common
             // Handlers stay attached and the watcher is kept, so setting this back to true resumes
             // logging.
             fileSystemWatcher.EnableRaisingEvents = false;
+            // Measured again once no event is raised, so the size saved at stop follows the
+            // folder's contents.
+            Exists();
         }
 
     }
