@@ -35,7 +35,7 @@ namespace PrinoTro.BackUp.Notify.Common
         }
 
         /// <summary>
-        /// Static instance used only as the lock object for Read and Write.
+        /// Static instance used only as the lock object for Read, Write and Clear.
         /// </summary>
         private static LogCommon locm = new LogCommon();
 
@@ -115,21 +115,26 @@ namespace PrinoTro.BackUp.Notify.Common
         }
         public static void Clear()
         {
-            if (!open())
-                return;
-            try
+            // Under the same lock as Read and Write, so a watcher's Write never meets the shared
+            // stream half replaced or closed.
+            lock (locm)
             {
-                filestream.SetLength(0);
-                LogStr = null;
+                if (!open())
+                    return;
+                try
+                {
+                    filestream.SetLength(0);
+                    LogStr = null;
 
-            }
-            catch (Exception)
-            {
+                }
+                catch (Exception)
+                {
 
-            }
-            finally
-            {
-                close();
+                }
+                finally
+                {
+                    close();
+                }
             }
         }
     }
