@@ -17,10 +17,11 @@ namespace PrinoTro.BackUp.Notify.Tests
             Domain.Directory directory = front.AddDirectory("SRV-DIR", null);
             Domain.Directory other = front.AddDirectory("SRV-DIR-OTHER", null);
 
-            // An update that gives only the name keeps the other stored fields.
-            Assert.That(front.Directories.directoryUpdate(new Domain.Directory { ID = directory.ID, Name = "renamed" }), Is.True);
+            // An update that gives only the name keeps the other stored fields; a name with the
+            // word System in it is saved as it is.
+            Assert.That(front.Directories.directoryUpdate(new Domain.Directory { ID = directory.ID, Name = "System backup" }), Is.True);
             Domain.Directory saved = new DirectoryRes().GetDirectiryById(directory.ID);
-            Assert.That(saved.Name, Is.EqualTo("renamed"));
+            Assert.That(saved.Name, Is.EqualTo("System backup"));
             Assert.That(saved.MaxSize, Is.EqualTo(100));
             Assert.That(saved.BackUpServer, Is.EqualTo("SRV-DIR"));
 

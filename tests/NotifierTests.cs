@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using NUnit.Framework;
+using PrinoTro.BackUp.Notify.DataAccess;
 using PrinoTro.BackUp.Notify.DataAccess.implement;
+using Unity;
 
 namespace PrinoTro.BackUp.Notify.Tests
 {
@@ -25,6 +27,14 @@ namespace PrinoTro.BackUp.Notify.Tests
             List<Domain.Notify> left = front.Notifies.reflush();
             Assert.That(left == null || !left.Exists(n => n.ID == notify.ID), Is.True);
             Assert.That(new NotifyRes().GetNotifyById(notify.ID), Is.Null);
+        }
+
+        [Test]
+        public void SavingToADataFileThatCannotBeWrittenAnswersFalse()
+        {
+            INotify notifies = DataAccessIOC.Current.Resolve<INotify>();
+            Nobody.Run(() => Assert.That(notifies.SaveToFile(), Is.False));
+            Assert.That(notifies.SaveToFile(), Is.True);
         }
 
         [Test]

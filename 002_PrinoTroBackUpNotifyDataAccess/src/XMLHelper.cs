@@ -41,17 +41,20 @@ namespace PrinoTro.BackUp.Notify.DataAccess
         /// <summary>
         /// 保存XML文件到
         /// </summary>
-        void Save()
+        /// <returns>成功为true；否则为false</returns>
+        bool Save()
         {
             try
             {
                 if (string.IsNullOrEmpty(fileName)||xmlDocument==null)
                     throw new ArgumentNullException("Error:100002");
                 xmlDocument.Save(fileName);
+                return true;
             }
             catch (Exception ex)
             {
                 //保存文档失败
+                return false;
             }
         }
         /// <summary>
@@ -103,10 +106,12 @@ namespace PrinoTro.BackUp.Notify.DataAccess
                             }
                             catch (Exception ex)
                             {
-                                // ChangeType(null, ...) yields null, so this sets null; for a
-                                // value-type property the setter then throws, and the outer catch
-                                // turns it into Error:100003.
-                                tempe.GetType().GetProperty(xmlNodeTemp.Name).SetValue(tempe, Convert.ChangeType( null, tempe.GetType().GetProperty(xmlNodeTemp.Name).PropertyType), null);
+                                // ChangeType(null, ...) yields null, so a reference-type property
+                                // is set to null; a value-type property, or a name that matches no
+                                // property, is skipped and keeps its default.
+                                PropertyInfo property = tempe.GetType().GetProperty(xmlNodeTemp.Name);
+                                if (property != null && !property.PropertyType.IsValueType)
+                                    property.SetValue(tempe, Convert.ChangeType( null, property.PropertyType), null);
                             }
                         }
                     }
@@ -157,10 +162,10 @@ namespace PrinoTro.BackUp.Notify.DataAccess
                         {
                             try
                             {
-                                // A value whose ToString contains "System", such as a collection
-                                // printed by its type name, is written as empty text, so
-                                // list-valued properties are not stored.
-                                xmlElement.AppendChild(xmlDocument.CreateElement(p.Name)).InnerText = p.GetValue(temp, null) != null && p.GetValue(temp, null).ToString().IndexOf("System") < 0 ? p.GetValue(temp,null).ToString() : string.Empty;
+                                // A value whose ToString is only its type name, such as a
+                                // collection, is written as empty text, so list-valued
+                                // properties are not stored.
+                                xmlElement.AppendChild(xmlDocument.CreateElement(p.Name)).InnerText = p.GetValue(temp, null) != null && p.GetValue(temp, null).ToString() != p.GetValue(temp, null).GetType().ToString() ? p.GetValue(temp,null).ToString() : string.Empty;
                             }
                             catch (Exception ex)
                             {
@@ -173,10 +178,8 @@ namespace PrinoTro.BackUp.Notify.DataAccess
                         
                     }
                 }
-                Save();
-                // true only means no exception was thrown here; Save hides its own write failures,
-                // so the file may still be unchanged.
-                result = true;
+                // false when the file could not be written, so the data was not persisted.
+                result = Save();
             }
             catch (Exception ex)
             {
