@@ -165,7 +165,8 @@ namespace PrinoTro.BackUp.Notify.DataAccess
                                 // A value whose ToString is only its type name, such as a
                                 // collection, is written as empty text, so list-valued
                                 // properties are not stored.
-                                xmlElement.AppendChild(xmlDocument.CreateElement(p.Name)).InnerText = p.GetValue(temp, null) != null && p.GetValue(temp, null).ToString() != p.GetValue(temp, null).GetType().ToString() ? p.GetValue(temp,null).ToString() : string.Empty;
+                                object value = p.GetValue(temp, null);
+                                xmlElement.AppendChild(xmlDocument.CreateElement(p.Name)).InnerText = value != null && value.ToString() != value.GetType().ToString() ? value.ToString() : string.Empty;
                             }
                             catch (Exception ex)
                             {
